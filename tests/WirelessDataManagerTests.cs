@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Utility;
 using WirelessDataManager;
 using Xunit;
 
@@ -83,6 +84,7 @@ namespace Tests
             DataTable dt = DBOper.GetList("BatchNO='" + batch + "'");
             DBOper.ClearBatchNO("BatchNO='" + batch + "'");
             string file = files.PathOf("export.txt");
+            SystemConfig.WriteConfigData("WirelessDataManagerExport_sColumnOrder", "");
 
             frmExport frm = openExport(dt);
             CheckedListBox list = control<CheckedListBox>(frm, "checkedListBox1");

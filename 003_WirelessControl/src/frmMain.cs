@@ -24,6 +24,12 @@ namespace WirelessControl
 
         private void Server_MessageSend(string flag, string msg)
         {
+            //消息来自服务线程, 转到界面线程显示
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Server.MessageSendHandler(Server_MessageSend), flag, msg);
+                return;
+            }
             if (flag.ToUpper() == "ERROR")
             {
                 notifyIcon1.ShowBalloonTip(3000, this.Text, msg, ToolTipIcon.Warning);

@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Utility;
+using WirelessControl.Wireless;
+using WirelessDataManager;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The scan service on loopback, as frmMain starts it. AMS_SCAN needs the user32 stand-in
+    /// (stubs/user32) on LD_LIBRARY_PATH, the upload log MONO_IOMAP=all.
+    /// </summary>
+    public class WirelessControlTests : IDisposable
+    {
+        readonly Server server;
+        readonly int port;
+        readonly string uploadDir = Path.Combine(SystemConfig.GetWorkDirectory(), "用户盘点数据");
+
+        public WirelessControlTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new Server("127.0.0.1", port);
+            server.start();
+        }
+
+        public void Dispose()
+        {
+            server.stop();
+        }
+
+        TcpClient connect()
+        {
+            for (int i = 0; ; i++)
+            {
+                try { return new TcpClient("127.0.0.1", port); }
+                catch (SocketException) { if (i > 50) throw; Thread.Sleep(100); }
+            }
+        }
+
+        static MsgProtocol request(NetworkStream stream, string flag, string data)
+        {
+            byte[] message = new MsgProtocol(flag, data).GetBytes();
+            stream.Write(message, 0, message.Length);
+            return reply(stream);
+        }
+
+        static MsgProtocol reply(NetworkStream stream)
+        {
+            stream.ReadTimeout = 10000;
+            byte[] buffer = new byte[512];
+            for (int total = 0; total < buffer.Length; )
+            {
+                int n = stream.Read(buffer, total, buffer.Length - total);
+                if (n == 0) throw new IOException("connection closed");
+                total += n;
+            }
+            return new MsgProtocol(buffer);
+        }
+
+        [Fact]
+        public void OnlineScanAndDataAreAnsweredOnOneConnection()
+        {
+            string batch = "W" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (TcpClient client = connect())
+            {
+                NetworkStream stream = client.GetStream();
+
+                Assert.Equal("OL_OK", request(stream, "AMS_OL", "").msgFlag);
+                Assert.Equal("SCAN_OK", request(stream, "AMS_SCAN", "6901234567890").msgFlag);
+                // Answered only if typing the barcode through keybd_event did not break the connection.
+                Assert.Equal("DATA_T", request(stream, "AMS_DATA", "BatchNO:" + batch + ";BARCODE:6901234567890;NUM:4").msgFlag);
+            }
+
+            var rows = DBOper.GetList("BatchNO='" + batch + "'");
+            DBOper.ClearBatchNO("BatchNO='" + batch + "'");
+            Assert.Equal("4", rows.Rows[0]["数量"]);
+        }
+
+        static string waitForLogLine(string log, string line)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (File.Exists(log) && File.ReadAllText(log).Contains(line))
+                    return line;
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void UploadSavesTheFileAndLogsIt()
+        {
+            string user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            byte[] content = Encoding.UTF8.GetBytes("6901234567890,3\r\n6902000000017,1\r\n");
+            using (TcpClient client = connect())
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] start = new MsgProtocol("UPLOADFILE", user).GetBytes();
+                stream.Write(start, 0, start.Length);
+
+                MsgProtocol begin = request(stream, content.Length.ToString(), "pd.txt");
+                stream.Write(content, 0, content.Length);
+
+                Assert.Equal("UPLOAD BEGIN", begin.msgFlag + " " + begin.msgData);
+                Assert.Equal("OK", reply(stream).msgData);
+            }
+
+            Assert.Equal(content, File.ReadAllBytes(Path.Combine(uploadDir, user, "pd.txt")));
+            Assert.NotNull(waitForLogLine(Path.Combine(uploadDir, "上传日志.txt"), user + ",pd.txt,"));
+        }
+
+        [Fact]
+        public void UploadNameClimbingOutOfTheFolderIsRefused()
+        {
+            string name = "escape" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
+            using (TcpClient client = connect())
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] start = new MsgProtocol("UPLOADFILE", "u1").GetBytes();
+                stream.Write(start, 0, start.Length);
+                byte[] info = new MsgProtocol("3", "../../" + name).GetBytes();
+                stream.Write(info, 0, info.Length);
+
+                Assert.NotNull(waitForLogLine(Path.Combine(uploadDir, "上传日志.txt"), "u1,../../" + name + ",ERROR"));
+            }
+
+            Assert.False(File.Exists(Path.Combine(SystemConfig.GetWorkDirectory(), name)));
+            Assert.False(File.Exists(Path.Combine(uploadDir, name)));
+        }
+    }
+}
