@@ -99,7 +99,7 @@ namespace DataExport
                 DataTable dt1 = dt.DefaultView.ToTable();///排序后的表格
                 string savefilename = Path.Combine(exportRootDirector, syrorenDBFFileName);
                 int cc = 0;
-               re = new DbfHelper().tableToDbf(dt1, GetDbfColumns(DbfColumnList), savefilename, ref cc, ref msg);
+               re = new DbfHelper().tableToDbf(dt1, GetDbfColumns(DbfColumnList), savefilename, out cc, out msg);
             }
             catch (Exception ex)
            {
@@ -145,7 +145,7 @@ namespace DataExport
                 dt.DefaultView.Sort = sortRule;
                 DataTable dt1 = dt.DefaultView.ToTable();///排序后的表格
                 int cc = 0;
-                re = new DbfHelper().tableToDbf(dt1, GetDbfColumns(DbfColumnList), dbffilename, ref cc, ref msg);
+                re = new DbfHelper().tableToDbf(dt1, GetDbfColumns(DbfColumnList), dbffilename, out cc, out msg);
             }
             catch (Exception ex)
             {
