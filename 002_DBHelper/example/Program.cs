@@ -15,7 +15,7 @@ namespace DBHelperExample
         static void Main(string[] args)
         {
             string csv = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "goods.csv");
-            string dbf = Path.GetFileNameWithoutExtension(csv) + ".dbf";
+            string dbf = Path.ChangeExtension(csv, ".dbf");
 
             TxtHelper txt = new TxtHelper(",");
             txt.SetFileEncoding("utf-8");
