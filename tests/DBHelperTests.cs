@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NpoiHelper_ReadsNumericBarcodeCellsOfXlsx()
+        public void NpoiHelper_ReadsNumericBarcodeCellsOfXlsxAndXls()
         {
             string xlsx = files.PathOf("in.xlsx");
             var workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
@@ -135,6 +135,19 @@ namespace Tests
             Assert.Equal(new List<string> { "商品", "库存" }, new NpoiHelper(xlsx).GetSheets());
             DataTable dt = new NpoiHelper(xlsx).GetDataTable("库存");
             Assert.Equal(new object[] { "6901234567890", DBNull.Value, "12.5" }, dt.Rows[0].ItemArray);
+
+            // Some programs store the General format of an .xls as a custom format entry (index 164).
+            string xls = files.PathOf("in.xls");
+            var hssf = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var style = hssf.CreateCellStyle();
+            style.DataFormat = (short)hssf.Workbook.CreateFormat("General");
+            var cell = hssf.CreateSheet("Sheet1").CreateRow(0).CreateCell(0);
+            cell.SetCellValue(6901234567890d);
+            cell.CellStyle = style;
+            using (FileStream fs = File.Create(xls))
+                hssf.Write(fs);
+
+            Assert.Equal("6901234567890", new NpoiHelper(xls).GetDataTable("Sheet1").Rows[0][0]);
         }
 
         string sqliteDb()

@@ -85,6 +85,7 @@ namespace Tests
             DBOper.ClearBatchNO("BatchNO='" + batch + "'");
             string file = files.PathOf("export.txt");
             SystemConfig.WriteConfigData("WirelessDataManagerExport_sColumnOrder", "");
+            SystemConfig.WriteConfigData("WirelessDataManagerExport_sColumnCheck", "");
 
             frmExport frm = openExport(dt);
             CheckedListBox list = control<CheckedListBox>(frm, "checkedListBox1");
@@ -106,7 +107,13 @@ namespace Tests
             Assert.Equal(new object[] { "批号", "数量", "条码" }, ToArray(restored.CheckedItems));
             Assert.Equal("\t", control<TextBox>(again, "txtSymbol").Text);
             Assert.True(control<CheckBox>(again, "chkTitle").Checked);
+            for (int i = 0; i < restored.Items.Count; i++)
+                restored.SetItemChecked(i, restored.Items[i].ToString() == "上传时间");
             again.Close();
+
+            frmExport third = openExport(dt);
+            Assert.Equal(new object[] { "上传时间" }, ToArray(control<CheckedListBox>(third, "checkedListBox1").CheckedItems));
+            third.Close();
         }
 
         static object[] ToArray(CheckedListBox.CheckedItemCollection items)

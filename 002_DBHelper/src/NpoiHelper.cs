@@ -61,7 +61,7 @@ namespace DBHelper
                     ICell cell = row.GetCell(c);
                     if (cell == null) continue;
                     //常规格式的数值(如条码)按完整数字取, 不用科学计数法
-                    if (cell.CellType == CellType.Numeric && cell.CellStyle.DataFormat == 0)
+                    if (cell.CellType == CellType.Numeric && string.Equals(cell.CellStyle.GetDataFormatString(), "General", System.StringComparison.OrdinalIgnoreCase))
                         dr[c] = cell.NumericCellValue.ToString(CultureInfo.InvariantCulture);
                     else
                         dr[c] = formatter.FormatCellValue(cell, evaluator);

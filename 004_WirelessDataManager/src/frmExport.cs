@@ -44,7 +44,7 @@ namespace WirelessDataManager
             {
                 if (!string.IsNullOrEmpty(item))
                 {
-                    b = (sColumnCheck.IndexOf(item + ";") == -1 ? false : true);
+                    b = ((";" + sColumnCheck).IndexOf(";" + item + ";") == -1 ? false : true);
                     checkedListBox1.Items.Add(item, b);
                 }
             }
