@@ -195,6 +195,8 @@ namespace Tests
             SQLiteTransaction committed = SQLiteHelper.GetSQLiteTransaction(conn);
             SQLiteHelper.ExecuteNonQuery(committed, CommandType.Text, "insert into t values('c', 2)");
             Assert.True(SQLiteHelper.Exists(committed, CommandType.Text, "select count(*) from t"));
+            // A failed query leaves the transaction to be committed.
+            Assert.Throws<SQLiteException>(() => SQLiteHelper.ExecuteReader(committed, CommandType.Text, "select * from missing"));
             committed.Commit();
 
             Assert.Equal("c", SQLiteHelper.ExecuteScalar(conn, CommandType.Text, "select group_concat(code) from t"));

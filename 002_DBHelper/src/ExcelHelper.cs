@@ -55,9 +55,9 @@ namespace DBHelper
         {
             string ext = Path.GetExtension(this.filePath);
             string ext_MSOLEDB;
-            // Only a lowercase ".xlsx" selects the ACE provider, and every other extension uses
+            // ".xlsx" in any case selects the ACE provider, and every other extension uses
             // Jet. HDR=NO keeps the first row as data, and IMEX=1 reads mixed columns as text.
-            if (ext == ".xlsx")
+            if (ext.ToLower() == ".xlsx")
                 ext_MSOLEDB = "Provider=Microsoft.ACE.OLEDB.12.0" + ";Data Source=" + this.filePath + ";;Extended Properties=\"Excel 12.0;HDR=NO;IMEX=1\"" ;
             else
                 ext_MSOLEDB = "Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + this.filePath + ";;Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1\"";
@@ -73,7 +73,8 @@ namespace DBHelper
             for (int i = 0; i < dtSheets.Rows.Count; i++)
             {
                 var name = dtSheets.Rows[i]["TABLE_NAME"].ToString();
-                if (name.EndsWith("$"))
+                // A name with spaces or special characters comes back quoted, as 'My Sheet$'.
+                if (name.EndsWith("$") || name.EndsWith("$'"))
                     sheets.Add(name);
             }
 

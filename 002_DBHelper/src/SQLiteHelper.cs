@@ -133,6 +133,8 @@ namespace DBHelper
             {
                 cmd.Connection.Close();
             }
+            da.Dispose();
+            cmd.Dispose();
             return ds;
         }
 
@@ -205,6 +207,8 @@ namespace DBHelper
             {
                 cmd.Connection.Close();
             }
+            da.Dispose();
+            cmd.Dispose();
             // Only the first result set is returned and any further ones are dropped. A statement
             // that yields no result set leaves the DataSet with no tables, and indexing table 0
             // then throws IndexOutOfRangeException.
@@ -326,6 +330,7 @@ namespace DBHelper
                 PrepareCommand(cmd, conn, (SQLiteTransaction)null, cmdType, cmdText, cmdParms);
                 int retval = cmd.ExecuteNonQuery();
                 cmd.Parameters.Clear();
+                cmd.Dispose();
                 if (conn.State == System.Data.ConnectionState.Open)
                 {
                     conn.Close();
@@ -412,6 +417,7 @@ namespace DBHelper
                     PrepareCommand(cmd, conn, (SQLiteTransaction)null, cmdType, cmdText, cmdParms);
                     int retval = cmd.ExecuteNonQuery();
                     cmd.Parameters.Clear();
+                    cmd.Dispose();
                     if (conn.State == System.Data.ConnectionState.Open)
                     {
                         conn.Close();
@@ -479,9 +485,8 @@ namespace DBHelper
             }
             catch
             {
-                // On failure the transaction's own connection is closed before rethrowing, which
-                // leaves the caller's transaction on a closed connection.
-                conn.Close();
+                // On failure the transaction's connection stays open, so the caller can still
+                // commit or roll back.
                 throw;
             }
             return rdr;
@@ -615,6 +620,7 @@ namespace DBHelper
                 PrepareCommand(cmd, conn, (SQLiteTransaction)null, cmdType, cmdText, cmdParms);
                 object val = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
+                cmd.Dispose();
                 if (conn.State == System.Data.ConnectionState.Open)
                 {
                     conn.Close();
@@ -653,6 +659,7 @@ namespace DBHelper
                 PrepareCommand(cmd, trans.Connection, trans, cmdType, cmdText, cmdParms);
                 object val = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
+                cmd.Dispose();
                 return val;
             }
             catch (SQLiteException ex)
@@ -690,6 +697,7 @@ namespace DBHelper
                     PrepareCommand(cmd, conn, (SQLiteTransaction)null, cmdType, cmdText, cmdParms);
                     object val = cmd.ExecuteScalar();
                     cmd.Parameters.Clear();
+                    cmd.Dispose();
                     if (conn.State == System.Data.ConnectionState.Open)
                     {
                         conn.Close();
@@ -725,6 +733,7 @@ namespace DBHelper
             PrepareCommand(cmd, trans.Connection, trans, cmdType, cmdText, cmdParms);
             object val = cmd.ExecuteScalar();
             cmd.Parameters.Clear();
+            cmd.Dispose();
             // Convert.ToInt32 turns a null result (no rows) into 0, so "no rows" reads as false.
             // Any non-zero value, such as a count of 5, reads as true. A NULL first column arrives
             // as DBNull and throws InvalidCastException, and a value outside int range throws
@@ -752,6 +761,7 @@ namespace DBHelper
                 PrepareCommand(cmd, conn, (SQLiteTransaction)null, cmdType, cmdText, cmdParms);
                 object val = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
+                cmd.Dispose();
                 if (conn.State == System.Data.ConnectionState.Open)
                 {
                     conn.Close();
