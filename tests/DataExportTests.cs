@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using DataExport;
 using DataExport.WirelessDownload;
 using Utility;
@@ -129,6 +130,34 @@ namespace Tests
             return data;
         }
 
+        /// <summary>
+        /// CONNECT and DOWNLOADFILE, as a handheld asks for the file.
+        /// </summary>
+        static void askForFile(NetworkStream stream)
+        {
+            stream.ReadTimeout = 10000;
+            send(stream, "CONNECT");
+            Assert.Equal("STAT_OK", new MsgProtocol(read(stream, 32)).Command);
+            send(stream, "DOWNLOADFILE");
+        }
+
+        static byte[] receiveFile(NetworkStream stream)
+        {
+            Assert.Equal("BEGIN", new MsgProtocol(read(stream, 32)).Command);
+            MsgProtocol size = new MsgProtocol(read(stream, 32));
+            Assert.Equal("FILESIZE", size.Command);
+            return read(stream, int.Parse(size.Data));
+        }
+
+        static TcpClient connect(int port)
+        {
+            for (int i = 0; ; i++)
+            {
+                try { return new TcpClient("127.0.0.1", port); }
+                catch (SocketException) { if (i > 50) throw; Thread.Sleep(100); }
+            }
+        }
+
         [Fact]
         public void WirelessDownload_SendsTheDbfToTheHandheld()
         {
@@ -139,35 +168,37 @@ namespace Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            ManualResetEvent succeeded = new ManualResetEvent(false);
-            Server.MessageSendHandler log = (flag, text) => { if (text.EndsWith("下载成功")) succeeded.Set(); };
+            List<string> results = new List<string>();
+            Server.MessageSendHandler log = (flag, text) => { lock (results) if (text.Contains(" 下载")) results.Add(text.Substring(text.IndexOf(' ') + 1)); };
             Server.MessageSend += log;
+            byte[] expected = File.ReadAllBytes(dbf);
             RemoteClient.zalravexFilePath = dbf;
             Server server = new Server("127.0.0.1", port);
             server.start();
             try
             {
-                TcpClient client = null;
-                for (int i = 0; client == null; i++)
+                using (TcpClient first = connect(port), second = connect(port), third = connect(port))
                 {
-                    try { client = new TcpClient("127.0.0.1", port); }
-                    catch (SocketException) { if (i > 50) throw; Thread.Sleep(100); }
-                }
-                using (client)
-                {
-                    NetworkStream stream = client.GetStream();
-                    stream.ReadTimeout = 10000;
-                    send(stream, "CONNECT");
-                    Assert.Equal("STAT_OK", new MsgProtocol(read(stream, 32)).Command);
-                    send(stream, "DOWNLOADFILE");
-                    Assert.Equal("BEGIN", new MsgProtocol(read(stream, 32)).Command);
-                    MsgProtocol size = new MsgProtocol(read(stream, 32));
-                    Assert.Equal("FILESIZE", size.Command);
-                    byte[] received = read(stream, int.Parse(size.Data));
-                    send(stream, "STAT_OK");
+                    NetworkStream a = first.GetStream(), b = second.GetStream(), c = third.GetStream();
+                    askForFile(a);
+                    Assert.Equal(expected, receiveFile(a));
+                    // A second handheld asks while the first has not answered yet: it waits its turn.
+                    askForFile(b);
+                    Thread.Sleep(500);
+                    send(a, "STAT_OK");
+                    Assert.Equal(expected, receiveFile(b));
+                    send(b, "STAT_OK");
+                    // One that hangs up before its answer fails alone.
+                    askForFile(c);
+                    receiveFile(c);
+                    third.Close();
 
-                    Assert.True(succeeded.WaitOne(5000));
-                    Assert.Equal(File.ReadAllBytes(dbf), received);
+                    for (int i = 0; i < 50 && results.Count < 3; i++) Thread.Sleep(100);
+                    lock (results)
+                    {
+                        results.Sort(StringComparer.Ordinal);
+                        Assert.Equal(new[] { "下载失败！", "下载成功", "下载成功" }, results);
+                    }
                 }
             }
             finally
@@ -175,6 +206,78 @@ namespace Tests
                 server.stop();
                 Server.MessageSend -= log;
             }
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers each modal window that it opens, in order; windows
+        /// beyond the answers are closed. Returns how many were opened.
+        /// </summary>
+        static int answering(Action action, params Action<Form>[] answers)
+        {
+            int opened = 0;
+            Form last = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                Form top = null;
+                foreach (Form form in Application.OpenForms)
+                    if (form.Modal) top = form;
+                if (top == null || top == last) return;
+                last = top;
+                if (opened < answers.Length) answers[opened](top);
+                else top.Close();
+                opened++;
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return opened;
+        }
+
+        static Action<Form> openFile(string file)
+        {
+            return dialog =>
+            {
+                foreach (Control control in dialog.Controls)
+                    if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                        control.Text = file;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+        }
+
+        static Button button(Form form, string name)
+        {
+            return (Button)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void DataExportSet_SavesOnlyTheFileItHasLoaded()
+        {
+            string loaded = goodsCsv();
+            string other = files.PathOf("other.csv");
+            File.WriteAllText(other, "6909000000011;橙汁\r\n", gb2312);
+            SystemConfig.WriteConfigData("DataExport_DataFile", loaded);
+            SystemConfig.WriteConfigData("DataExport_DbfColumnListStr", ",名称,条码,零售价,");
+            frmDataExportSet frm = new frmDataExportSet();
+            frm.Show();
+
+            // Another file is picked, but its delimiter dialog is cancelled.
+            Assert.Equal(2, answering(() => button(frm, "butSeleFile").PerformClick(), openFile(other), dialog => button(dialog, "butCancel").PerformClick()));
+            Assert.Equal(1, answering(() => button(frm, "butSave").PerformClick()));
+            frm.Close();
+
+            Assert.Equal(loaded, SystemConfig.GetConfigData("DataExport_DataFile", ""));
+            Assert.Equal(",名称,条码,零售价,", SystemConfig.GetConfigData("DataExport_DbfColumnListStr", ""));
+        }
+
+        [Fact]
+        public void ExportView_OpenedBeforeAFileIsChosenShowsNoMessage()
+        {
+            frmExportView view = new frmExportView();
+
+            Assert.Equal(0, answering(() => view.Show()));
+            view.Close();
         }
     }
 }

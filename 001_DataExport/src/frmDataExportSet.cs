@@ -94,9 +94,6 @@ namespace DataExport
             openFile.RestoreDirectory = true;
             if (openFile.ShowDialog() == DialogResult.OK)
             {
-                this.txtImportFile.Text = openFile.FileName;
-                // Cleared so a sheet from the previous file is not saved with a text file.
-                this.txtImportFile.Tag = "";
                 try
                 {
                     this.loadDataReady(openFile.FileName);
@@ -106,11 +103,12 @@ namespace DataExport
                     MessageBox.Show(ex.ToString());
                 }
             }
+            openFile.Dispose();
         }
 
         /// <summary>
         /// Asks for the delimiter or sheet before loading; cancelling any dialog returns and leaves
-        /// the current grid as is.
+        /// the current grid and file as they are.
         /// </summary>
         private void loadDataReady(string filename)
         {
@@ -124,6 +122,7 @@ namespace DataExport
                 {
                     frmTxtSymbol frm = new frmTxtSymbol();
                     frm.ShowDialog();
+                    frm.Dispose();
                     if (!frm.bSucc) return;
                     param = frm.Symbol;
                 }
@@ -132,6 +131,7 @@ namespace DataExport
             {
                 frmTxtSymbol frm = new frmTxtSymbol();
                 frm.ShowDialog();
+                frm.Dispose();
                 if (!frm.bSucc) return;
                 param = frm.Symbol;
             }
@@ -146,6 +146,7 @@ namespace DataExport
                     frmExcelSheet frmsheet = new frmExcelSheet();
                     frmsheet.sheets = sheets; 
                     frmsheet.ShowDialog();
+                    frmsheet.Dispose();
                     if (String.IsNullOrEmpty(frmsheet.Sheet)) return;
                     param = frmsheet.Sheet;
                 }
@@ -174,6 +175,7 @@ namespace DataExport
         {
             DataTable dt = new DataTable();
             string extName = Path.GetExtension(filename);
+            string sheet = "";
             if (extName.ToUpper() == ".TXT")
             {
                 txtColumnsConfig txtDef=new txtColumnsConfig();
@@ -194,18 +196,20 @@ namespace DataExport
             }
             else if (extName.ToUpper() == ".XLS" || extName.ToUpper() == ".XLSX")
             {
-                string sheet = para1;
+                sheet = para1;
                 dt = new NpoiHelper(filename).GetDataTable(sheet);
-                // Only workbooks set the sheet, so a text file keeps an empty Tag.
-                this.txtImportFile.Tag = sheet;
             }
-            // An empty table leaves the previous grid and headers in place.
+            // An empty table leaves the previous grid, headers, file and sheet in place.
             if (dt.Rows.Count == 0 || dt.Columns.Count == 0)
             {
                 MessageBox.Show("当前数据文件数据为空");
                 return;
             }
             this.dataGridView1.DataSource = dt;
+            // The file and sheet are taken only with their data, so save never pairs them with
+            // another file's grid. Only workbooks set the sheet, so a text file keeps an empty Tag.
+            this.txtImportFile.Text = filename;
+            this.txtImportFile.Tag = sheet;
             for (int i = 0; i < this.dataGridView1.Columns.Count; i++)
             {
                 // Sorting would move rows; the mapping depends on column position, so sorting is

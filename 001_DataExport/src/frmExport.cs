@@ -34,6 +34,7 @@ namespace DataExport
             dlg.Description = "选择中转目录";
             if (dlg.ShowDialog() == DialogResult.OK)
                 this.txtFolder.Text = dlg.SelectedPath;
+            dlg.Dispose();
         }
 
         private void butExport_Click(object sender, EventArgs e)

@@ -49,7 +49,8 @@ namespace DataExport
              // Clearing the flag here keeps OnEnter from loading the same file a second time right
              // after the form first opens.
              status.ExportViewReload = false;
-             loadDataReady(this.labFileName.Text);
+             // Until a file is chosen the label holds only its placeholder text, and nothing is read.
+             if (File.Exists(this.labFileName.Text)) loadDataReady(this.labFileName.Text);
         }
 
         protected override void OnEnter(EventArgs e)
@@ -102,6 +103,7 @@ namespace DataExport
             {
                 frm.ShowDialog();
             }
+            frm.Dispose();
         }
   
         #region 数据文件处理
@@ -137,6 +139,7 @@ namespace DataExport
             {
                 selelte = false;
             }
+            ofd.Dispose();
             return selelte;
         }
          #endregion
@@ -183,6 +186,7 @@ namespace DataExport
                     frmExcelSheet fe = new frmExcelSheet();
                     fe.sheets = sheets;
                     fe.ShowDialog();
+                    fe.Dispose();
                     // An empty Sheet means the picker was closed without a choice, so nothing is
                     // loaded.
                     if (string.IsNullOrEmpty(fe.Sheet)) return;///为空取消操作
@@ -288,6 +292,7 @@ namespace DataExport
              // The raw comma-separated config string is passed as it stands, not the parsed list.
              frm.DbfColumnList = DbfColumnListStr;
              frm.ShowDialog();
+             frm.Dispose();
         }
 
         protected override void Dispose(bool disposing)

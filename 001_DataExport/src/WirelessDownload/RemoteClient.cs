@@ -25,7 +25,7 @@ namespace DataExport.WirelessDownload
             if (MessageSend != null)
                 MessageSend(flag, msg);
         }
-        private object objLock = new object();
+        private static object objLock = new object();
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -75,9 +75,11 @@ namespace DataExport.WirelessDownload
                 lock (streamToClient)
                 {
                     bytesRead = streamToClient.EndRead(ar);
+                    // A packet may arrive in several segments: the rest of it is read before it is handled.
+                    for (int n = bytesRead; n > 0 && bytesRead < bufferSize; bytesRead += n)
+                        n = streamToClient.Read(buffer, bytesRead, bufferSize - bytesRead);
                 }
-                // A read shorter than one packet, including 0 when the peer closes, is treated as
-                // a disconnect rather than a partial packet.
+                // 0 when the peer closes, or a packet that it cuts short, is treated as a disconnect.
                 if (bytesRead != bufferSize) throw new Exception("read 0 byte");
                 msgHandle(new MsgProtocol(buffer));
                 // The next read starts only after the packet is handled, so a download runs inside
@@ -112,7 +114,9 @@ namespace DataExport.WirelessDownload
             else if (msg.Command == CommandDef.DOWNLOADFILE)///开始下载数据
             {
                 bool bdownload = false;
-                OnMessageSend("status",client.Client.RemoteEndPoint.ToString() + " 开始下载数据");
+                // Taken before the download, since a failed one closes the socket.
+                string remote = client.Client.RemoteEndPoint.ToString();
+                OnMessageSend("status", remote + " 开始下载数据");
                 try
                 {
                     bdownload=DownloadFile(zalravexFilePath);
@@ -123,7 +127,7 @@ namespace DataExport.WirelessDownload
                     bdownload = false;
                     streamToClient.Close();
                 }
-                OnMessageSend("status", client.Client.RemoteEndPoint.ToString() + " 下载"+(bdownload?"成功":"失败！"));
+                OnMessageSend("status", remote + " 下载"+(bdownload?"成功":"失败！"));
             }
         }
         private bool DownloadFile(string fileName)
@@ -180,11 +184,13 @@ namespace DataExport.WirelessDownload
         private byte[] Receive(int receLength)
         {
             int receIndex = 0;
+            int n;
             byte[] receData = new byte[receLength];
             // Reads until exactly bufferSize bytes arrive, whatever receLength is; a peer that
-            // closes early makes Receive return 0, and the loop never ends.
-            while ((receIndex += client.Client.Receive(receData, receIndex, bufferSize - receIndex, SocketFlags.None)) < bufferSize)
+            // closes early makes Receive return 0, which ends it with an exception.
+            while ((receIndex += (n = client.Client.Receive(receData, receIndex, bufferSize - receIndex, SocketFlags.None))) < bufferSize)
             {
+                if (n == 0) throw new IOException("read 0 byte");
             }
             return receData;
         }

@@ -36,7 +36,8 @@ namespace DataExport.WirelessDownload
 
         public void start()
         {
-            // start is also called again after an error, adding the handler once more each time.
+            // start is also called again after an error, so the handler is removed before it is added.
+            RemoteClient.MessageSend -= new RemoteClient.MessageSendHandler(OnMessageSend);
             RemoteClient.MessageSend += new RemoteClient.MessageSendHandler(OnMessageSend);
             this.listFlag = true;
             th = new System.Threading.Thread(new System.Threading.ThreadStart(startThread));
@@ -50,8 +51,9 @@ namespace DataExport.WirelessDownload
             {                
                 this.listFlag = false;
                 // Stopping the listener unblocks AcceptTcpClient with an exception; listFlag is
-                // cleared first so that exception does not restart the server.
-                listener.Stop();
+                // cleared first so that exception does not restart the server. Right after start the
+                // listener may not exist yet; the thread then stops it when its loop ends.
+                if (listener != null) listener.Stop();
                 RemoteClient.work = false;
                 OnMessageSend("status", "服务已停止");
                 RemoteClient.MessageSend -= new RemoteClient.MessageSendHandler(OnMessageSend);
@@ -75,6 +77,7 @@ namespace DataExport.WirelessDownload
                     // Short pause between accepted clients.
                     System.Threading.Thread.Sleep(100);
                 }
+                listener.Stop();
             }
             catch (Exception e)
             {
@@ -85,7 +88,8 @@ namespace DataExport.WirelessDownload
                     System.Threading.Thread.Sleep(1000);
                     listener.Stop();
                     System.Threading.Thread.Sleep(1000);
-                    start();
+                    // stop may have been called during the pause.
+                    if (this.listFlag) start();
                 }
              }
          }
