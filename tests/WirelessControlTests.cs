@@ -69,19 +69,41 @@ namespace Tests
         public void OnlineScanAndDataAreAnsweredOnOneConnection()
         {
             string batch = "W" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (TcpClient client = connect())
+            int codes = 0;
+            Server.MessageSendHandler count = (flag, msg) => { if (flag == "code") Interlocked.Increment(ref codes); };
+            Server.MessageSend += count;
+            // 停止 and 开始 again, as frmMain does.
+            server.stop();
+            Thread.Sleep(500);
+            server.start();
+            try
             {
-                NetworkStream stream = client.GetStream();
+                using (TcpClient client = connect())
+                {
+                    client.NoDelay = true;
+                    NetworkStream stream = client.GetStream();
 
-                Assert.Equal("OL_OK", request(stream, "AMS_OL", "").msgFlag);
-                Assert.Equal("SCAN_OK", request(stream, "AMS_SCAN", "6901234567890").msgFlag);
-                // Answered only if typing the barcode through keybd_event did not break the connection.
-                Assert.Equal("DATA_T", request(stream, "AMS_DATA", "BatchNO:" + batch + ";BARCODE:6901234567890;NUM:4").msgFlag);
+                    Assert.Equal("OL_OK", request(stream, "AMS_OL", "").msgFlag);
+                    Assert.Equal("SCAN_OK", request(stream, "AMS_SCAN", "6901234567890").msgFlag);
+                    // Answered only if typing the barcode through keybd_event did not break the connection;
+                    // the record arrives in two segments.
+                    byte[] data = new MsgProtocol("AMS_DATA", "BatchNO:" + batch + ";BARCODE:6901234567890;NUM:4").GetBytes();
+                    stream.Write(data, 0, 30);
+                    Thread.Sleep(300);
+                    stream.Write(data, 30, data.Length - 30);
+                    Assert.Equal("DATA_T", reply(stream).msgFlag);
+                }
+            }
+            finally
+            {
+                Server.MessageSend -= count;
             }
 
             var rows = DBOper.GetList("BatchNO='" + batch + "'");
             DBOper.ClearBatchNO("BatchNO='" + batch + "'");
+            Assert.Equal("6901234567890", rows.Rows[0]["条码"]);
             Assert.Equal("4", rows.Rows[0]["数量"]);
+            Assert.Equal(1, codes);
         }
 
         static string waitForLogLine(string log, string line)
@@ -118,8 +140,9 @@ namespace Tests
         }
 
         [Fact]
-        public void UploadNameClimbingOutOfTheFolderIsRefused()
+        public void UploadRefusedOrCutShortIsLoggedAsError()
         {
+            string log = Path.Combine(uploadDir, "上传日志.txt");
             string name = "escape" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
             using (TcpClient client = connect())
             {
@@ -129,9 +152,17 @@ namespace Tests
                 byte[] info = new MsgProtocol("3", "../../" + name).GetBytes();
                 stream.Write(info, 0, info.Length);
 
-                Assert.NotNull(waitForLogLine(Path.Combine(uploadDir, "上传日志.txt"), "u1,../../" + name + ",ERROR"));
+                Assert.NotNull(waitForLogLine(log, "u1,../../" + name + ",ERROR"));
+            }
+            // A handheld that hangs up before the file's header.
+            string user = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (TcpClient client = connect())
+            {
+                byte[] start = new MsgProtocol("UPLOADFILE", user).GetBytes();
+                client.GetStream().Write(start, 0, start.Length);
             }
 
+            Assert.NotNull(waitForLogLine(log, user + ",ERROR"));
             Assert.False(File.Exists(Path.Combine(SystemConfig.GetWorkDirectory(), name)));
             Assert.False(File.Exists(Path.Combine(uploadDir, name)));
         }

@@ -75,8 +75,11 @@ namespace WirelessControl.Wireless
                 lock (streamToClient)
                 {
                     bytesRead = streamToClient.EndRead(ar);
+                    // 一条消息可能分几段到达, 读满512字节再处理
+                    for (int n = bytesRead; n > 0 && bytesRead < bufferSize; bytesRead += n)
+                        n = streamToClient.Read(buffer, bytesRead, bufferSize - bytesRead);
                 }
-                if (bytesRead == 0) throw new Exception("read 0 byte");
+                if (bytesRead < bufferSize) throw new Exception("read 0 byte");
                 msgHandle(new MsgProtocol(buffer));
                 lock (streamToClient)
                 {
@@ -167,9 +170,12 @@ namespace WirelessControl.Wireless
         private byte[] Receive(int receLength)
         {
             int total = 0;
+            int n;
             byte[] recbuffer = new byte[receLength];
-            while ((total += client.Client.Receive(recbuffer, total, bufferSize - total, SocketFlags.None)) < bufferSize)
+            while ((total += (n = client.Client.Receive(recbuffer, total, bufferSize - total, SocketFlags.None))) < bufferSize)
             {
+                //对方断开连接
+                if (n == 0) throw new IOException("read 0 byte");
             }
             return recbuffer;
         }
@@ -182,7 +188,7 @@ namespace WirelessControl.Wireless
         {
             int dataLen = 0;
             int total = buffer.Length;
-            while ((dataLen += client.Client.Send(buffer, dataLen, total, SocketFlags.None)) < total)
+            while ((dataLen += client.Client.Send(buffer, dataLen, total - dataLen, SocketFlags.None)) < total)
             {
             }
         }

@@ -154,6 +154,8 @@ namespace WirelessControl.Wireless
                             shift = true;
                             vkey = 188;
                             break;
+                        case ' ':
+                            break;
                         default:
                             isvalid = false;
                             break;

@@ -50,6 +50,8 @@ namespace WirelessControl.Wireless
         /// </summary>
         public void start()
         {
+            //出错重启或停止后再启动时先移除, 消息只转发一次
+            RemoteClient.MessageSend -= new RemoteClient.MessageSendHandler(OnMessageSend);
             RemoteClient.MessageSend += new RemoteClient.MessageSendHandler(OnMessageSend);
             this.listFlag = true;
             th = new Thread(this.startThread);
@@ -65,7 +67,8 @@ namespace WirelessControl.Wireless
             if (th != null)
             {
                 this.listFlag = false;
-                listener.Stop();
+                //刚启动时监听可能还未创建, 由服务线程在循环结束时停止
+                if (listener != null) listener.Stop();
                 RemoteClient.work = false;
                 OnMessageSend("status", "服务已停止");
             }
@@ -92,6 +95,7 @@ namespace WirelessControl.Wireless
                     Thread.Sleep(100);
 
                 }
+                listener.Stop();
 
             }
             catch (Exception ex)
@@ -102,7 +106,8 @@ namespace WirelessControl.Wireless
                     Thread.Sleep(1000);
                     listener.Stop();
                     Thread.Sleep(1000);
-                    start();
+                    //等待期间可能已停止服务
+                    if (listFlag) start();
                 }
 
 
