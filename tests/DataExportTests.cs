@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -149,25 +148,13 @@ namespace Tests
             return read(stream, int.Parse(size.Data));
         }
 
-        static TcpClient connect(int port)
-        {
-            for (int i = 0; ; i++)
-            {
-                try { return new TcpClient("127.0.0.1", port); }
-                catch (SocketException) { if (i > 50) throw; Thread.Sleep(100); }
-            }
-        }
-
         [Fact]
         public void WirelessDownload_SendsTheDbfToTheHandheld()
         {
             string msg;
             string dbf = files.PathOf("wireless.dbf");
             Assert.True(new ExportData(files.Dir).ExportDBFExt(goodsCsv(), dbf, ",名称,条码,零售价,", out msg), msg);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Loopback.FreePort();
             List<string> results = new List<string>();
             Server.MessageSendHandler log = (flag, text) => { lock (results) if (text.Contains(" 下载")) results.Add(text.Substring(text.IndexOf(' ') + 1)); };
             Server.MessageSend += log;
@@ -177,7 +164,7 @@ namespace Tests
             server.start();
             try
             {
-                using (TcpClient first = connect(port), second = connect(port), third = connect(port))
+                using (TcpClient first = Loopback.Connect(port), second = Loopback.Connect(port), third = Loopback.Connect(port))
                 {
                     NetworkStream a = first.GetStream(), b = second.GetStream(), c = third.GetStream();
                     askForFile(a);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -23,10 +22,7 @@ namespace Tests
 
         public WirelessControlTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            port = Loopback.FreePort();
             server = new Server("127.0.0.1", port);
             server.start();
         }
@@ -34,15 +30,6 @@ namespace Tests
         public void Dispose()
         {
             server.stop();
-        }
-
-        TcpClient connect()
-        {
-            for (int i = 0; ; i++)
-            {
-                try { return new TcpClient("127.0.0.1", port); }
-                catch (SocketException) { if (i > 50) throw; Thread.Sleep(100); }
-            }
         }
 
         static MsgProtocol request(NetworkStream stream, string flag, string data)
@@ -78,7 +65,7 @@ namespace Tests
             server.start();
             try
             {
-                using (TcpClient client = connect())
+                using (TcpClient client = Loopback.Connect(port))
                 {
                     client.NoDelay = true;
                     NetworkStream stream = client.GetStream();
@@ -122,7 +109,7 @@ namespace Tests
         {
             string user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
             byte[] content = Encoding.UTF8.GetBytes("6901234567890,3\r\n6902000000017,1\r\n");
-            using (TcpClient client = connect())
+            using (TcpClient client = Loopback.Connect(port))
             {
                 NetworkStream stream = client.GetStream();
                 byte[] start = new MsgProtocol("UPLOADFILE", user).GetBytes();
@@ -144,7 +131,7 @@ namespace Tests
         {
             string log = Path.Combine(uploadDir, "上传日志.txt");
             string name = "escape" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
-            using (TcpClient client = connect())
+            using (TcpClient client = Loopback.Connect(port))
             {
                 NetworkStream stream = client.GetStream();
                 byte[] start = new MsgProtocol("UPLOADFILE", "u1").GetBytes();
@@ -156,7 +143,7 @@ namespace Tests
             }
             // A handheld that hangs up before the file's header.
             string user = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (TcpClient client = connect())
+            using (TcpClient client = Loopback.Connect(port))
             {
                 byte[] start = new MsgProtocol("UPLOADFILE", user).GetBytes();
                 client.GetStream().Write(start, 0, start.Length);
