@@ -31,7 +31,7 @@ namespace DBHelper
             // The connection is created once and reused; Close disposes it and resets it to null,
             // so the next Open builds a new one.
             if (conn == null)
-                conn = new OleDbConnection(GetConntionString());
+                conn = new OleDbConnection(GetConnectionString());
             if (conn.State == ConnectionState.Closed)
                 conn.Open();
             return conn.State == ConnectionState.Open;
@@ -51,7 +51,7 @@ namespace DBHelper
             catch { }
         }
 
-        private string GetConntionString()
+        private string GetConnectionString()
         {
             string ext = Path.GetExtension(this.filePath);
             string ext_MSOLEDB;
@@ -61,8 +61,7 @@ namespace DBHelper
                 ext_MSOLEDB = "Provider=Microsoft.ACE.OLEDB.12.0" + ";Data Source=" + this.filePath + ";;Extended Properties=\"Excel 12.0;HDR=NO;IMEX=1\"" ;
             else
                 ext_MSOLEDB = "Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + this.filePath + ";;Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1\"";
-            string connection = ext_MSOLEDB;
-            return connection;
+            return ext_MSOLEDB;
         }
 
         public List<string> GetSheets()

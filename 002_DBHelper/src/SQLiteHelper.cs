@@ -376,7 +376,7 @@ namespace DBHelper
             try
             {
                 SQLiteCommand cmd = new SQLiteCommand();
-                PrepareCommand(cmd, trans.Connection, trans, cmdType, cmdText, cmdParms); ;
+                PrepareCommand(cmd, trans.Connection, trans, cmdType, cmdText, cmdParms);
                 int retval = cmd.ExecuteNonQuery();
                 cmd.Parameters.Clear();
                 cmd.Dispose();

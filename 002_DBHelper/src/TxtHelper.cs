@@ -53,16 +53,16 @@ namespace DBHelper
             {
                 while (!sr.EndOfStream)
                 {
-                    string _str = sr.ReadLine();
+                    string line = sr.ReadLine();
                     // Lines of five characters or fewer are skipped only when choosing the column
                     // count. GetDataTable still reads them as data.
-                    if (_str.Length > 5)//跳过开头空白行
+                    if (line.Length > 5)//跳过开头空白行
                     {
                         if (index > 2)
                         {
                             break;
                         }
-                        sLine[index] = _str;
+                        sLine[index] = line;
                         index++;
                     }
                 }
@@ -113,7 +113,7 @@ namespace DBHelper
 
                         for (int i = 0; i < dt.Columns.Count; i++)
                         {
-                            if (i < dt.Columns.Count && i < strs.Length)
+                            if (i < strs.Length)
                             {
                                 dr[i] = strs[i];
                                 if (!string.IsNullOrEmpty(strs[i]))

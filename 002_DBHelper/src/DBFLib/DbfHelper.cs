@@ -27,12 +27,12 @@ namespace DBHelper.DBFLib
                 {
                     string columnname = items[i].columnName;
                     DbfColumn.DbfColumnType ctype = DbfColumn.DbfColumnType.Character;
-                    int length = 0;
-                    int dcimal = items[i].columnLength;
-                    // A negative index makes a placeholder column: its third argument is forced to
-                    // 1 and no table value is ever written into it.
+                    int decimalCount = 0;
+                    int length = items[i].columnLength;
+                    // A negative index makes a placeholder column: its length is forced to 1 and no
+                    // table value is ever written into it.
                     if(items[i].columnIndex<0)
-                        dcimal = 1;
+                        length = 1;
                     if (items[i].columnType == "C")
                         ctype = DbfColumn.DbfColumnType.Character;
                     else if (items[i].columnType == "N")
@@ -40,10 +40,10 @@ namespace DBHelper.DBFLib
                     else if (items[i].columnType == "F")
                     {
                         ctype = DbfColumn.DbfColumnType.Number;
-                        length = 2;
+                        decimalCount = 2;
                     }
 
-                    file.Header.AddColumn(new DbfColumn(columnname, ctype, dcimal , length));
+                    file.Header.AddColumn(new DbfColumn(columnname, ctype, length, decimalCount));
                 }
                 // One record is reused for every row, and every column with an index is
                 // overwritten on each row.
@@ -70,10 +70,10 @@ namespace DBHelper.DBFLib
     
             }
             
-            catch (Exception dd)
+            catch (Exception ex)
             {
                 result = false;
-                msg = dd.ToString();
+                msg = ex.ToString();
             }
             finally
             {
