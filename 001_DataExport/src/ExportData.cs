@@ -29,7 +29,7 @@ namespace DataExport
                 get { return fileDirector_; }
                 set { fileDirector_ = value; }
             }
-            public string FileNmae
+            public string FileName
             {
                 get { return fileName_; }
                 set { fileName_ = value; }

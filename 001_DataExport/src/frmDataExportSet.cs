@@ -28,8 +28,8 @@ namespace DataExport
         /// with the meaning list.
         /// </summary>
         private string downFlag = "▽";
-        private string colmunCancelSelect = "取消选择";
-        private string colmunCancelSelectAll = "取消所有选择";
+        private string columnCancelSelect = "取消选择";
+        private string columnCancelSelectAll = "取消所有选择";
       
 
         public frmDataExportSet()
@@ -137,8 +137,7 @@ namespace DataExport
             }
             else if (extName.ToUpper() == ".XLS" || extName.ToUpper() == ".XLSX")
             {
-                List<string> sheets = new List<string>();
-                sheets = new NpoiHelper(filename).GetSheets();
+                List<string> sheets = new NpoiHelper(filename).GetSheets();
                 // One sheet is taken without asking; a workbook with no sheets loads nothing.
                 if (sheets.Count == 1) param = sheets[0];
                 else if (sheets.Count > 1)
@@ -181,8 +180,7 @@ namespace DataExport
                 txtColumnsConfig txtDef=new txtColumnsConfig();
                 if (txtDef.Use == false)
                 {
-                    string symbol = para1;
-                    dt = new DBHelper.TxtHelper(symbol).GetDataTable(filename);
+                    dt = new DBHelper.TxtHelper(para1).GetDataTable(filename);
                 }
                 else
                 {
@@ -191,8 +189,7 @@ namespace DataExport
             }
             else if (extName.ToUpper() == ".CSV")
             {
-                string symbol = para1;
-                dt = new DBHelper.TxtHelper(symbol).GetDataTable(filename);
+                dt = new DBHelper.TxtHelper(para1).GetDataTable(filename);
             }
             else if (extName.ToUpper() == ".XLS" || extName.ToUpper() == ".XLSX")
             {
@@ -275,8 +272,8 @@ namespace DataExport
                 this.contextMenuStrip1.Items.Add(itemString);
             }
             this.contextMenuStrip1.Items.Add(new ToolStripSeparator());
-            this.contextMenuStrip1.Items.Add(colmunCancelSelect);
-            this.contextMenuStrip1.Items.Add(colmunCancelSelectAll);
+            this.contextMenuStrip1.Items.Add(columnCancelSelect);
+            this.contextMenuStrip1.Items.Add(columnCancelSelectAll);
             // Each call adds another handler, so a second call would run every click twice.
             this.contextMenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(contextMenuStrip1_ItemClicked);
         }
@@ -324,12 +321,12 @@ namespace DataExport
             if (int.TryParse(this.contextMenuStrip1.Tag.ToString(), out index))
             {
                 selectItem = e.ClickedItem.Text;
-                if (e.ClickedItem.Text == colmunCancelSelect)
+                if (e.ClickedItem.Text == columnCancelSelect)
                 {
                     this.dataGridView1.Columns[index].HeaderText ="";
                     return;
                 }
-                else if (e.ClickedItem.Text == colmunCancelSelectAll)
+                else if (e.ClickedItem.Text == columnCancelSelectAll)
                 {
                     for (int i = 0; i < this.dataGridView1.Columns.Count; i++)
                     {

@@ -114,14 +114,14 @@ namespace DataExport
         /// </summary>
         public bool SelectFile(bool load)
         {
-            bool selelte = false;
+            bool selected = false;
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "数据文件(*.txt;*.csv;*.xls;*.xlsx)|*.txt;*.csv;*.xls;*.xlsx";
             ofd.Title = "选择要下载的文件";
             ofd.RestoreDirectory = true; 
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                selelte = true;
+                selected = true;
                 labFileName.Text = ofd.FileName;
                 // The sheet chosen for the previous file is cleared so it is never paired with the
                 // new file.
@@ -137,10 +137,10 @@ namespace DataExport
             }
             else
             {
-                selelte = false;
+                selected = false;
             }
             ofd.Dispose();
-            return selelte;
+            return selected;
         }
          #endregion
         #region 数据预读
@@ -155,9 +155,8 @@ namespace DataExport
        private void loadDataReady(string filename)
        {
            string filetype = Path.GetExtension(filename);
-           string srcStr = "";
            string TxtSymbol = SystemConfig.GetConfigData("DataExport_TxtSymbol", ",");
-           string ExcelSheet = srcStr = SystemConfig.GetConfigData("DataExport_ExcelSheet", "");
+           string srcStr = SystemConfig.GetConfigData("DataExport_ExcelSheet", "");
            //txt文件从配置文件当中读取
            if (filetype.ToUpper() == ".TXT")
            {
@@ -174,8 +173,7 @@ namespace DataExport
             else if(filetype.ToUpper() == ".XLS" || filetype.ToUpper() == ".XLSX")// Excel
             {
                 ///当前已经保存的sheet
-                List<string> sheets = new List<string>();
-                sheets = new DBHelper.NpoiHelper(filename).GetSheets();
+                List<string> sheets = new DBHelper.NpoiHelper(filename).GetSheets();
                 // A single sheet is used without asking.
                 if (sheets.Count == 1)
                 {
@@ -218,13 +216,11 @@ namespace DataExport
        {
             DataTable dt = new DataTable();
             string filetype = Path.GetExtension(filename);
-            string TxtSymbol;
             if (filetype.ToUpper() == ".TXT")
             {
                 if (!new txtColumnsConfig().Use)
                 {
-                    TxtSymbol = para1;
-                    dt = new DBHelper.TxtHelper(TxtSymbol).GetDataTable(filename);
+                    dt = new DBHelper.TxtHelper(para1).GetDataTable(filename);
                 }
                 else
                 {
@@ -233,8 +229,7 @@ namespace DataExport
             }
             else if (filetype.ToUpper() == ".CSV")
             {
-                TxtSymbol = para1;
-                dt = new DBHelper.TxtHelper(TxtSymbol).GetDataTable(filename);
+                dt = new DBHelper.TxtHelper(para1).GetDataTable(filename);
             }
             else if(filetype.ToUpper() == ".XLS" || filetype.ToUpper() == ".XLSX")///excel2007
             {

@@ -50,7 +50,7 @@ namespace DataExport.WirelessDownload
      
             // The byte count can exceed msgSize when the system code page uses multibyte
             // characters.
-            return Encoding.Default.GetBytes(this.ToString()); ;
+            return Encoding.Default.GetBytes(this.ToString());
         }
     }
 

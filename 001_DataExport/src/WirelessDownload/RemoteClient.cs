@@ -109,7 +109,7 @@ namespace DataExport.WirelessDownload
             Debug.WriteLine(msg.ToString());
             if (msg.Command == CommandDef.CONNECT)
             {
-                receData(new MsgProtocol(CommandDef.STAT_OK,""));
+                reply(new MsgProtocol(CommandDef.STAT_OK,""));
             }
             else if (msg.Command == CommandDef.DOWNLOADFILE)///开始下载数据
             {
@@ -136,8 +136,7 @@ namespace DataExport.WirelessDownload
             // others while it is sent.
             lock (objLock)
             {
-                bool body = false;
-                long all = 0;
+                bool success = false;
                 long len = 0;
                 if (File.Exists(fileName))
                 {
@@ -155,25 +154,24 @@ namespace DataExport.WirelessDownload
                             Send(new MsgProtocol(CommandDef.FILESIZE, len.ToString()).GetBytes());
                             while ((n = fs.Read(bytes, 0, size)) != 0)
                             {
-                                int temp = 0;
+                                int sent = 0;
                                 // Send may take fewer bytes than given, so the loop resends the
                                 // rest of the chunk until all n bytes are out.
-                                while ((temp += client.Client.Send(bytes, temp, n - temp, SocketFlags.None)) < n)
+                                while ((sent += client.Client.Send(bytes, sent, n - sent, SocketFlags.None)) < n)
                                 {
-                                    all += temp;
                                 }
                             }
                             MsgProtocol msgend = new MsgProtocol(Receive(bufferSize));
-                            if (msgend.Command == CommandDef.STAT_OK) body = true;
+                            if (msgend.Command == CommandDef.STAT_OK) success = true;
                         }
                         catch (Exception ex)
                         {
                             Debug.WriteLine(ex.ToString());
-                            body = false;
+                            success = false;
                         }
                     }
                 }
-                return body;
+                return success;
             }
         }
         /// <summary>
@@ -208,11 +206,11 @@ namespace DataExport.WirelessDownload
             {
             }
         }
-        private void receData(MsgProtocol msg)
+        private void reply(MsgProtocol msg)
         {
             // The reply is encoded with the system's default code page, not gb2312.
-            byte[] receData = System.Text.Encoding.Default.GetBytes(msg.ToString());
-            Send(receData);
+            byte[] data = Encoding.Default.GetBytes(msg.ToString());
+            Send(data);
         }
 
     }
