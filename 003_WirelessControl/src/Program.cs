@@ -18,14 +18,14 @@ namespace WirelessControl
         [STAThread]
         static void Main()
         {
-            bool exit = false;
-            Mutex mutex = new Mutex(true, "AMS_Wireless_Code", out exit);
-            if (!exit)
+            bool createdNew = false;
+            Mutex mutex = new Mutex(true, "AMS_Wireless_Code", out createdNew);
+            if (!createdNew)
             {
-                IntPtr arf = FindWindow(null, "无线扫描");
-                if (arf.ToString() != "0")
+                IntPtr hWnd = FindWindow(null, "无线扫描");
+                if (hWnd != IntPtr.Zero)
                 {
-                    SendMessage(arf, 6001, 0, 0);
+                    SendMessage(hWnd, 6001, 0, 0);
                 }
             }
             else
@@ -34,7 +34,7 @@ namespace WirelessControl
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new frmMain());
             }
-            if (exit) mutex.ReleaseMutex();
+            if (createdNew) mutex.ReleaseMutex();
         }
 
         

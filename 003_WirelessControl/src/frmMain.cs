@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using WirelessControl.Wireless;
 
@@ -17,7 +18,7 @@ namespace WirelessControl
             IPHostEntry ipHost = Dns.GetHostEntry(Dns.GetHostName());
             foreach (IPAddress ip in ipHost.AddressList)
             {
-                if (ip.AddressFamily.ToString() == "InterNetwork")
+                if (ip.AddressFamily == AddressFamily.InterNetwork)
                     this.labIP.Text += ip.ToString() + ";";
             }
         }

@@ -5,7 +5,7 @@ namespace WirelessControl.Wireless
 {
     public class MsgProtocol
     {
-        #region 内部充值
+        #region 字段
         public string msgFlag = "";
         public string msgData = "";
         #endregion
@@ -19,7 +19,7 @@ namespace WirelessControl.Wireless
         {
             string str = Encoding.Default.GetString(buf, 0, 512);
             str = str.Replace('\0', ' ');
-            msgFlag = str.Substring(0, 10).Trim().ToUpper().Trim();
+            msgFlag = str.Substring(0, 10).Trim().ToUpper();
             msgData = str.Substring(10).Trim();
 
         }

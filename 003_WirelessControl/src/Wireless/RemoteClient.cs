@@ -48,7 +48,7 @@ namespace WirelessControl.Wireless
                 AsyncCallback callback = new AsyncCallback(this.onReadComplete);
                 streamToClient.BeginRead(buffer, 0, bufferSize, callback, null);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 try
                 {
@@ -87,7 +87,7 @@ namespace WirelessControl.Wireless
                     streamToClient.BeginRead(buffer, 0, bufferSize, callback, null);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 try
                 {
@@ -107,12 +107,12 @@ namespace WirelessControl.Wireless
             if (msg.msgFlag == "AMS_SCAN")
             {
                 OnMessageSend("code", msg.msgData);
-                receData("SCAN_OK");
+                reply("SCAN_OK");
                 SendKey.outCode(msg.msgData.TrimEnd() + "\r\n");
             }
             if (msg.msgFlag == "AMS_OL")
             {
-                receData("OL_OK");
+                reply("OL_OK");
             }
             if (msg.msgFlag == "AMS_DATA")
             {
@@ -125,7 +125,7 @@ namespace WirelessControl.Wireless
                 {
                     OnMessageSend("error", ex.ToString());
                 }
-                receData("DATA_" + (flag ? "T" : "F"));
+                reply("DATA_" + (flag ? "T" : "F"));
             }
             if (msg.msgFlag == "UPLOADFILE")
             {
@@ -141,7 +141,7 @@ namespace WirelessControl.Wireless
 
         }
 
-        private void receData(string str, int length)
+        private void reply(string str, int length)
         {
             if (length <= 0)
                 length = str.Length;
@@ -151,7 +151,7 @@ namespace WirelessControl.Wireless
             client.Client.Send(buf1);
         }
 
-        private void receData(string str)
+        private void reply(string str)
         {
             str = str.TrimEnd();
             str += " ".PadRight(bufferSize - str.Length);
@@ -199,7 +199,7 @@ namespace WirelessControl.Wireless
         /// <param name="userid">用户名</param>
         private bool UploadFile(string userid)
         {
-            bool b = false;
+            bool success = false;
             string filename = "";
             StringBuilder log = new StringBuilder();
             log.Append(userid + ",");
@@ -221,31 +221,31 @@ namespace WirelessControl.Wireless
                 {
                     int buffer_size = 1024;
                     byte[] buffer = new byte[buffer_size];
-                    int recevieshu = 0;
-                    while (length > partlength && (recevieshu += client.Client.Receive(buffer, SocketFlags.None)) > 0)
+                    int received = 0;
+                    while (length > partlength && (received += client.Client.Receive(buffer, SocketFlags.None)) > 0)
                     {
-                        fs.Write(buffer, 0, recevieshu);
-                        partlength += recevieshu;
-                        recevieshu = 0;
+                        fs.Write(buffer, 0, received);
+                        partlength += received;
+                        received = 0;
                     }
                 }
                 if (length == partlength)
                 {
-                    b = true;
+                    success = true;
                     Send(new MsgProtocol("UPLOAD", "OK").GetBytes());
                 }
                 else
                 {
-                    b = false;
+                    success = false;
                     Send(new MsgProtocol("UPLOAD", "ERROR").GetBytes());
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 //更改上传失败后不出错，所以不记录
-                b = false;
+                success = false;
             }
-            if (b)
+            if (success)
             {
                 OnMessageSend("uploadfile", "上传文件成功,已另存至:\r\n" + filename);
                 System.Threading.Thread.Sleep(5000);
@@ -253,9 +253,9 @@ namespace WirelessControl.Wireless
             else
                 OnMessageSend("uploadfile", "上传文件失败！");
 
-            log.AppendLine(b ? "OK" : "ERROR");
+            log.AppendLine(success ? "OK" : "ERROR");
             appendUploadLog(log.ToString());
-            return b;
+            return success;
         }
 
 
@@ -316,7 +316,7 @@ namespace WirelessControl.Wireless
             }
             using (FileStream fs = File.Open(dir + @"\上传日志.txt", FileMode.Append, FileAccess.Write))
             {
-                byte[] buff = Encoding.Default.GetBytes(log.ToString());
+                byte[] buff = Encoding.Default.GetBytes(log);
                 fs.Write(buff, 0, buff.Length);
             }
         }
