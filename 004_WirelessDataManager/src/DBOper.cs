@@ -70,9 +70,8 @@ namespace WirelessDataManager
         public static DataClass msgToDataClass(string dbStr)
         {
             DataClass dataTemp = new DataClass();
-            Type t = Type.GetType(dataTemp.ToString());
-            string str = dbStr;
-            string[] strArray = str.Split(';');
+            Type t = dataTemp.GetType();
+            string[] strArray = dbStr.Split(';');
             for (int i = 0; i < strArray.Length; i++)
             {
                 string parName = "";

@@ -44,7 +44,7 @@ namespace WirelessDataManager
             {
                 if (!string.IsNullOrEmpty(item))
                 {
-                    b = ((";" + sColumnCheck).IndexOf(";" + item + ";") == -1 ? false : true);
+                    b = (";" + sColumnCheck).IndexOf(";" + item + ";") != -1;
                     checkedListBox1.Items.Add(item, b);
                 }
             }
@@ -93,8 +93,8 @@ namespace WirelessDataManager
         private void frmExport_FormClosing(object sender, FormClosingEventArgs e)
         {
             SystemConfig.WriteConfigData("WirelessDataManagerExport_bTitle", chkTitle.Checked.ToString());
-            SystemConfig.WriteConfigData("WirelessDataManagerExport_sTitle", txtTitle.Text.ToString());
-            SystemConfig.WriteConfigData("WirelessDataManagerExport_sSymbol", txtSymbol.Text.ToString());
+            SystemConfig.WriteConfigData("WirelessDataManagerExport_sTitle", txtTitle.Text);
+            SystemConfig.WriteConfigData("WirelessDataManagerExport_sSymbol", txtSymbol.Text);
             SystemConfig.WriteConfigData("WirelessDataManagerExport_sColumnOrder", getColumnOrder());
             SystemConfig.WriteConfigData("WirelessDataManagerExport_sColumnCheck", getColumnCheck());
         }
