@@ -45,7 +45,6 @@ namespace DataExport
         /// 中转目录
         /// </summary>
         string exportRootDirector = "";
-        string txtFileSymbol=",";
         string DbfColumnListDefStr="条码,编码,名称,规格/颜色,单位/尺码,进价,发价,零售价,库存,供应商";
         System.Text.Encoding fileEncoding_=System.Text.Encoding.GetEncoding("gb2312");
         public System.Text.Encoding fileEncoding

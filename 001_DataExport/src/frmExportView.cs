@@ -34,7 +34,6 @@ namespace DataExport
         private Button butExportSet;
         private Button butSeleFile;
         private Label labFileName;
-        private TextBox textBox1;
         private Button butNetDownload;
 
         List<string> DbfColumnList = new List<string>();
