@@ -40,7 +40,7 @@ namespace DataExport
         /// Fixed name of the DBF file written into the export folder, which ExportDBF always
         /// overwrites under this name.
         /// </summary>
-        const string syrorenDBFFileName = "zalravex.dbf";
+        internal const string syrorenDBFFileName = "zalravex.dbf";
         /// <summary>
         /// 中转目录
         /// </summary>

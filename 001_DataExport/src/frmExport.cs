@@ -48,7 +48,7 @@ namespace DataExport
             string msg;
             if (new ExportData(folder).ExportDBF(dataFile, dbfColumnList, out msg))
             {
-                MessageBox.Show("已下载到:\r\n" + Path.Combine(folder, "zalravex.dbf"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("已下载到:\r\n" + Path.Combine(folder, ExportData.syrorenDBFFileName), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Close();
             }
             else

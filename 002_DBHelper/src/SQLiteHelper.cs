@@ -468,26 +468,18 @@ namespace DBHelper
         {
             // This reader runs on the transaction's connection without
             // CommandBehavior.CloseConnection, so closing the reader leaves the connection and the
-            // transaction open.
+            // transaction open. On failure the connection stays open too, so the caller can still
+            // commit or roll back.
             SQLiteDataReader rdr = default(SQLiteDataReader);
             SQLiteCommand cmd = new SQLiteCommand();
             SQLiteConnection conn = trans.Connection;
-            try
-            {
-                PrepareCommand(cmd, conn, trans, cmdType, cmdText, cmdParms);
+            PrepareCommand(cmd, conn, trans, cmdType, cmdText, cmdParms);
 
-                rdr = cmd.ExecuteReader();
-                cmd.Parameters.Clear();
-                if (conn.State == System.Data.ConnectionState.Closed)
-                {
-                    conn.Open();
-                }
-            }
-            catch
+            rdr = cmd.ExecuteReader();
+            cmd.Parameters.Clear();
+            if (conn.State == System.Data.ConnectionState.Closed)
             {
-                // On failure the transaction's connection stays open, so the caller can still
-                // commit or roll back.
-                throw;
+                conn.Open();
             }
             return rdr;
         }

@@ -24,7 +24,7 @@ namespace DataExport.WirelessDownload
 
         private void frmWirelessDownload_Shown(object sender, EventArgs e)
         {
-            string dbfFile = Path.Combine(SystemConfig.GetWorkDirectory(), "zalravex.dbf");
+            string dbfFile = Path.Combine(SystemConfig.GetWorkDirectory(), ExportData.syrorenDBFFileName);
             string msg;
             if (!new ExportData(SystemConfig.GetWorkDirectory()).ExportDBFExt(filename, dbfFile, DbfColumnList, out msg))
             {
